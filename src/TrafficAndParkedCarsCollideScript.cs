@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; attaching it changes nothing at runtime.
+/// </summary>
+public class TrafficAndParkedCarsCollideScript : MonoBehaviour
+{
+
+  
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+}
