@@ -256,7 +256,8 @@ public class GameManagerScript : MonoBehaviour
             if (LevelSelectedByUser < 10)
             {
                 PlayerPrefs.SetInt("LevelNo", LevelSelectedByUser + 1);
-                PlayerPrefs.SetInt("UnlockLevels", LevelSelectedByUser + 1);
+                // Replaying a lower level keeps the levels already open.
+                PlayerPrefs.SetInt("UnlockLevels", System.Math.Max(UnlockLevels, LevelSelectedByUser + 1));
             }
             else PlayerPrefs.SetInt("LevelNo", 1);
             StartCoroutine(LevelComplete());
