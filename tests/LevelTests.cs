@@ -1,4 +1,5 @@
 using GameAnalyticsSDK;
+using Tapdaq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -40,11 +41,13 @@ public class LevelTests : GameTest
         Assert.True(Shown("PauseDialog") && Shown("TransparentImage"));
         Assert.Equal(0, Time.timeScale);
         Assert.False(Script<RCC_CarControllerV3>("Car1").engineRunning);
+        Assert.Equal(TDBannerPosition.BOTTOM, AdManager.banner);
         var fill = Fill("TimerBar");
         Do("wait 1");
         Assert.Equal(fill, Fill("TimerBar"));
         Do("tap GameManager OnResume", "wait 1.1");
         Assert.False(Shown("PauseDialog"));
+        Assert.Null(AdManager.banner);
         Assert.Equal(1, Time.timeScale);
         Assert.True(Script<TimerScript>("GameManager").enabled && Script<RCC_CarControllerV3>("Car1").engineRunning);
     }
@@ -131,7 +134,7 @@ public class LevelTests : GameTest
     public void NoVideoReadyShowsTheNoVideoDialogWhoseOkFailsTheLevel()
     {
         Play(1);
-        Tapdaq.TDSettings.getInstance().autoReloadAds = false;
+        TDSettings.getInstance().autoReloadAds = false;
         Do("tap RewardVideo ShowRewardedVideo rewardVid", "tap RewardVideo ShowRewardedVideo rewardVid");
         Assert.True(Shown("NoVideoDialog"));
         Do("tap GameManager OkButtonClick");
