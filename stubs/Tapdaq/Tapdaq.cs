@@ -9,9 +9,9 @@ namespace Tapdaq
     public enum TDBannerPosition { TOP, BOTTOM }
     public enum TDMBannerSize { STANDARD }
 
-    public class TDAdEvent { public string adType, tag, message; }
+    public class TDAdEvent { public string adType, tag; }
     public class TDAdError { public string message; }
-    public class TDVideoReward { public bool RewardValid; public string Tag; }
+    public class TDVideoReward { public bool RewardValid; }
 
     public class TDSettings
     {
@@ -78,7 +78,7 @@ namespace Tapdaq
 
         public static void ShowRewardVideo(string tag)
         {
-            if (Show("REWARD_AD", tag)) TDCallbacks.Validated(new TDVideoReward { RewardValid = true, Tag = tag });
+            if (Show("REWARD_AD", tag)) TDCallbacks.Validated(new TDVideoReward { RewardValid = true });
         }
 
         public static void ShowBanner(TDBannerPosition position)
