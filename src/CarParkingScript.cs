@@ -31,6 +31,7 @@ public class CarParkingScript : MonoBehaviour
     public GameObject PointerArrowLevel3rd;
     public GameObject PointerArrowLevel4th;
     public GameObject RoadArrowLevel4th;
+    Coroutine undergroundLightsRoutine, rampLightsRoutine, outLightsRoutine;
 
     // Start is called before the first frame update
     void Start()
@@ -216,7 +217,7 @@ public class CarParkingScript : MonoBehaviour
 
         if (col.gameObject.tag == "UndergroundInParkingCollider")
         {
-            StartCoroutine(SignalLightsOn());
+            undergroundLightsRoutine = StartCoroutine(SignalLightsOn());
         }
 
         if (col.gameObject.tag == "RampBaseCollider")
@@ -226,7 +227,7 @@ public class CarParkingScript : MonoBehaviour
 
         if (col.gameObject.tag == "RampBarrierCollider")
         {
-            StartCoroutine(RampLightsOnOff());
+            rampLightsRoutine = StartCoroutine(RampLightsOnOff());
         }
 
 
@@ -258,7 +259,9 @@ public class CarParkingScript : MonoBehaviour
         }
         if (col.gameObject.tag == "NBORP")
         {
-            StartCoroutine(BlinkOutSignalsParking());
+            if (outLightsRoutine != null)
+                StopCoroutine(outLightsRoutine);
+            outLightsRoutine = StartCoroutine(BlinkOutSignalsParking());
         }
 
     }
@@ -362,6 +365,8 @@ public class CarParkingScript : MonoBehaviour
 
         if (col.gameObject.tag == "UndergroundInParkingCollider")
         {
+            if (undergroundLightsRoutine != null)
+                StopCoroutine(undergroundLightsRoutine);
             SignalBarrierInUnderground.GetComponent<Animation>().Play("Barrier_In_Underground_Close");
             SignalLightsInUnderground.transform.GetChild(0).gameObject.SetActive(true);
             SignalLightsInUnderground.transform.GetChild(1).gameObject.SetActive(false);
@@ -378,6 +383,8 @@ public class CarParkingScript : MonoBehaviour
 
         if (col.gameObject.tag == "RampBarrierCollider")
         {
+            if (rampLightsRoutine != null)
+                StopCoroutine(rampLightsRoutine);
             BarrierNearRampUnderground.GetComponent<Animation>().Play("Barrier_In_Ramp_Underground_Close");
             SignalLightsRampUnderground.transform.GetChild(0).gameObject.SetActive(true);
             SignalLightsRampUnderground.transform.GetChild(1).gameObject.SetActive(false);

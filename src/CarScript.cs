@@ -303,6 +303,8 @@ public class CarScript : MonoBehaviour
 
                 }
                 RampUndergroundImage = true;
+                // Reset on every fill, so the gauge does not stay full and complete the level on each step.
+                ParkingImage.fillAmount = 0;
 
                 gms.OnLevelComplete();
 

@@ -16,8 +16,8 @@ public class ChangeMirrorsScript : MonoBehaviour
 
 
     /// <summary>
-    /// These flags are static, so they keep their values across scene reloads and are shared by
-    /// every instance.
+    /// These flags are static and shared by every instance. Start clears them, because a scene load
+    /// brings the buttons and cameras back to off.
     /// </summary>
     public static bool RightActive;
     public static bool RearActive;
@@ -32,6 +32,7 @@ public class ChangeMirrorsScript : MonoBehaviour
        // The car is found by tag once in Start. Mirror calls made before Start runs, or when no
        // object has this tag, fail.
        car= GameObject.FindGameObjectWithTag("Car_23");
+       LeftActive = RightActive = RearActive = false;
         print("car 23 is = "+ car);
     }
 	

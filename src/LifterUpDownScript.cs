@@ -182,7 +182,7 @@ public class LifterUpDownScript : MonoBehaviour
     public void MessageBoxOffLevel10()
     {
         ImageMessageDialog.transform.GetChild(7).gameObject.SetActive(false);
-        gameObject.GetComponent<Animation>().Stop("MssageBoxAnim");
+        ImageMessageDialog.gameObject.GetComponent<Animation>().Stop("MssageBoxAnim");
         ImageMessageDialog.gameObject.SetActive(false);
     }
 }

@@ -106,7 +106,7 @@ public class S_AdsSetting : MonoBehaviour
 
 	void OnAdAvailable(Tapdaq.TDAdEvent e)
 	{
-		print ("ad ready" + e.adType + ": " + e.tag == "ḿain_menu");
+		print ("ad ready" + e.adType + ": " + (e.tag == "ḿain_menu"));
 
 		if (e.adType == "REWARD_AD")
 		{

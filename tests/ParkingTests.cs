@@ -81,6 +81,9 @@ public class ParkingTests : GameTest
         Do("wait 4.5");
         Assert.True(Shown("LevelCompleteDialog"));
         Assert.False(Shown("UndergroundMarker"));
+        // Staying in the bay fills the gauge again; it starts over instead of staying full.
+        Do("wait 40");
+        Assert.True(Fill("ParkingGauge") < 1);
     }
 
     [Fact]
@@ -162,6 +165,9 @@ public class ParkingTests : GameTest
         Do("tap Mirrors LeftMirrorViewOff", "tap Mirrors RightMirrorViewOff", "tap Mirrors RearMirrorViewOff");
         Assert.False(Shown("LeftMirror1") || Shown("RightMirror1") || Shown("RearMirror1") || Shown("RearMirrorOff"));
         Assert.True(Shown("RearMirrorOn"));
+        // A mirror left on is off again after a restart, and the first On press turns it on.
+        Do("tap Mirrors LeftMirrorViewOn", "tap GameManager OnRestart", "wait 0.6", "tap Mirrors LeftMirrorViewOn");
+        Assert.True(Shown("LeftMirror1"));
     }
 
     [Fact]
