@@ -295,7 +295,6 @@ public class CarScript : MonoBehaviour
                     print("FillImage");
                     gameObject.GetComponent<Rigidbody>().isKinematic = true;
 
-                    ParkingImage.fillAmount = 0;
                     ParkingImage.gameObject.SetActive(false);
                     col.gameObject.transform.GetChild(0).gameObject.SetActive(false);
                     col.gameObject.transform.GetChild(1).gameObject.SetActive(false);
@@ -303,7 +302,7 @@ public class CarScript : MonoBehaviour
 
                 }
                 RampUndergroundImage = true;
-                // Reset on every fill, so the gauge does not stay full and complete the level on each step.
+                // Reset on every full fill, not only the first, so the gauge does not stay full.
                 ParkingImage.fillAmount = 0;
 
                 gms.OnLevelComplete();
