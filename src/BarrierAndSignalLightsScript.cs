@@ -17,11 +17,6 @@ public class BarrierAndSignalLightsScript : MonoBehaviour {
 
 	Coroutine trafficLightsOffRoutine;
 
-	public BarrierAndSignalLightsScript ()
-	{
-
-	}
-
 	public GameObject CanvasSignalLights;
 
 	void Start () 

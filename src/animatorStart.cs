@@ -2,13 +2,6 @@ using UnityEngine;
 
 public class animatorStart : MonoBehaviour {
 
-
-public animatorStart ()
-	{
-
-
-	}
-
 	void Start () {
 	
 		// Moves the car along the "carIn" path over 2 seconds.
