@@ -47,18 +47,16 @@ public class CarScript : MonoBehaviour
         HealthBar = HealthBar.GetComponent<Image>();
         MessageBox = MessageBox.GetComponent<Image>();
 
-        int x = gms.LevelSelectedByUser;
         CarCollisionCount = 0;
         TempForCarHealth = 5.0f;
 
         // Levels are numbered from 1 and Targets from 0, so level 1 points the first child at
         // Targets[0].
-        x = gms.LevelSelectedByUser - 1;
+        int x = gms.LevelSelectedByUser - 1;
         transform.GetChild(0).gameObject.transform.LookAt(gms.Targets[x]);
         print(gms.Targets[x]);
         MessageBox.gameObject.SetActive(true);
         MessageBox.transform.GetChild(8).gameObject.SetActive(true);
-        AudioSource[] allaudioSources = FindObjectsOfType<AudioSource>();
     }
 	
 	// Update is called once per frame
